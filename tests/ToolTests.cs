@@ -1,0 +1,70 @@
+using Xunit;
+
+namespace MultiConsole.Tests;
+
+// One test a job, each through the menu as a user types it, with one mistake the code checks for.
+// After a tool has answered it waits for a key: "q" is that key, and the rest of its line reaches
+// the menu as an empty, invalid choice.
+public class ToolTests {
+	const string Menu = "Welches Programm möchtest du ausführen?";
+	const string Invalid = "Du hast kein valides Programm angegeben. Versuche es nochmal zuschreiben ohne Großbuchstaben zu nutzen.";
+	const string NotANumber = "Bitte gebe eine richtige Zahl an!";
+	const string Operators = "Schreibe \"plus\" , \"minus\" , \"mal\" oder \"teilen\"";
+
+	[Fact]
+	public void MenuRejectsUnknownNamesAndStartsToolsByNameAndNumber() {
+		using var session = new Session();
+		session.ReadUntil(Menu);
+		session.Type("abc");
+		session.ReadUntil(Invalid);
+		session.ReadUntil(Menu);
+		session.Type("sortierer");
+		session.ReadUntil("Bitte gebe mindestens 2 Zahlen ein");
+		session.Type("", "q", "3");
+		session.ReadUntil("Gib mir zwei Numern");
+	}
+
+	[Fact]
+	public void CalculatorAsksAgainOnBadInputAndComputes() {
+		using var session = new Session();
+		session.Type("1", "12", "x");
+		session.ReadUntil(NotANumber);
+		session.Type("5");
+		session.ReadUntil("Die erste Zahl ist 12 und die zweite ist 5");
+		session.ReadUntil(Operators);
+		session.Type("geteilt");
+		Assert.DoesNotContain(session.ReadUntil(Operators), line => line.Contains("Ergebnis"));
+		session.Type("/");
+		session.ReadUntil("Das Ergebnis lautet 2.");
+		session.Type("q", "1", "12", "5", "minus");
+		session.ReadUntil("Das Ergebnis lautet 7.");
+	}
+
+	[Fact]
+	public void KmCalculatorGivesTheAverageSpeed() {
+		using var session = new Session();
+		session.Type("2", "abc");
+		session.ReadUntil("Bitte eine Zahl eingeben.");
+		session.Type("90", "15");
+		session.ReadUntil("10 km/h");
+	}
+
+	[Fact]
+	public void NumberFillerListsTheRangeAndRejectsAReversedPair() {
+		using var session = new Session();
+		session.Type("3", "3", "7");
+		session.ReadUntil("Alle Zahlen zwischen den Zahlen sind: 3, 4, 5, 6, 7");
+		session.Type("q", "3", "7", "3");
+		session.ReadUntil("Die erste Zahl muss kleiner sein als die zweite Zahl!");
+	}
+
+	[Fact]
+	public void SortiererSkipsBadInputAndSortsOnAnEmptyLine() {
+		using var session = new Session();
+		session.Type("5", "5", "-2", "x");
+		session.ReadUntil(NotANumber);
+		session.Type("9", "");
+		session.ReadUntil("Die sortierten Zahlen sind:");
+		session.ReadUntil("-2, 5, 9");
+	}
+}
