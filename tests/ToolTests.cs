@@ -58,6 +58,39 @@ public class ToolTests {
 		session.ReadUntil("Die erste Zahl muss kleiner sein als die zweite Zahl!");
 	}
 
+	// Lays its own shortcut and a plain file in the Start Menu folder that stubs/start-menu.sh
+	// stands in for (root is needed for /ProgramData), and the Windows-named link beside the program.
+	[Fact]
+	public void OpenMe2OpenAllStartsEachShortcutAndReportsWhatItCannotStart() {
+		const string programs = "/ProgramData/Microsoft/Windows/Start Menu/Programs";
+		const string windowsName = @"C:\ProgramData\Microsoft\Windows\Start Menu\Programs";
+		string? laid = null; // the topmost folder the test lays, deleted at its end
+		for (var folder = programs; !Directory.Exists(folder); folder = Path.GetDirectoryName(folder)!)
+			laid = folder;
+		var workingDirectory = Directory.CreateTempSubdirectory().FullName;
+		var name = "Test" + Guid.NewGuid().ToString("N");
+		var marker = Path.Combine(workingDirectory, "marker");
+		Directory.CreateDirectory(programs);
+		File.WriteAllText($"{programs}/{name}.lnk", $"#!/bin/sh\ntouch '{marker}'\n");
+		File.SetUnixFileMode($"{programs}/{name}.lnk", UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+		File.WriteAllText($"{programs}/{name}-plain.txt", "not a program");
+		Directory.CreateSymbolicLink(Path.Combine(workingDirectory, windowsName), programs);
+		try {
+			using var session = new Session(workingDirectory);
+			session.Type("4", "q");
+			var shown = session.ReadUntil(Invalid);
+			Assert.Contains($"{windowsName}/{name} wird ausgeführt...", shown);
+			Assert.Contains($"FEHLER; {windowsName}/{name}-plain.txt konnte aufgrund eines unbekannten Fehlers nicht gestartet.", shown);
+			Assert.True(SpinWait.SpinUntil(() => File.Exists(marker), 10000), "the shortcut did not run");
+		} finally {
+			File.Delete($"{programs}/{name}.lnk");
+			File.Delete($"{programs}/{name}-plain.txt");
+			if (laid != null)
+				Directory.Delete(laid, true);
+			Directory.Delete(workingDirectory, true);
+		}
+	}
+
 	[Fact]
 	public void SortiererSkipsBadInputAndSortsOnAnEmptyLine() {
 		using var session = new Session();
