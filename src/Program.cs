@@ -32,9 +32,9 @@ namespace MultiConsole {
 						// The title animation runs on a pool thread while the tool reads input on
 						// this one; both write to the console, so the animation only touches the
 						// title.
+						Console.WriteLine("Hallo, ich bin ein Rechner. Also fangen wir doch gleich an!");
+						Console.WriteLine("Was ist die erste zahl?");
 						Task.Run(() => {
-							Console.WriteLine("Hallo, ich bin ein Rechner. Also fangen wir doch gleich an!");
-							Console.WriteLine("Was ist die erste zahl?");
 							Console.Title = "C"; Thread.Sleep(300);
 							Console.Title = "Ca"; Thread.Sleep(300);
 							Console.Title = "Cal"; Thread.Sleep(300);
@@ -216,8 +216,8 @@ namespace MultiConsole {
 
 				// Both strings are known to parse by now: steckdose passed TryParse in the first
 				// loop, steckdose2 just above.
-				int inputInt = int.Parse(steckdose);
-				int input2Int = int.Parse(steckdose2);
+				long inputInt = int.Parse(steckdose);
+				long input2Int = int.Parse(steckdose2);
 				bool isValid = false;
 
 				Console.WriteLine("Die erste Zahl ist " + steckdose + " und die zweite ist " + steckdose2);
@@ -232,8 +232,7 @@ namespace MultiConsole {
 
 					if (rechenZeichen == "plus") {
 						isValid = true;
-						// int arithmetic here is unchecked, so sums or products past int.MaxValue
-						// wrap around instead of failing.
+						// Computed in long, so sums or products past int.MaxValue do not wrap.
 						Console.WriteLine("Das Ergebnis lautet " + (inputInt + input2Int).ToString() + ".");
 					}
 					if (rechenZeichen == "+") {
@@ -364,9 +363,8 @@ namespace MultiConsole {
 				Console.ReadKey();
 			} else {
 				List<String> numbers = new List<string>();
-				// If secondInput is int.MaxValue, i++ wraps to int.MinValue after the last value
-				// and the loop never ends.
-				for (int i = firstInput; i <= secondInput; i++) {
+				// i is a long, so it cannot wrap when secondInput is int.MaxValue.
+				for (long i = firstInput; i <= secondInput; i++) {
 					string n = i.ToString();
 					numbers.Add(n);
 				}

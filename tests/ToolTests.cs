@@ -28,6 +28,8 @@ public class ToolTests {
 	public void CalculatorAsksAgainOnBadInputAndComputes() {
 		using var session = new Session();
 		session.Type("1", "12", "x");
+		var greeting = session.ReadUntil("Ok, und die zweite Zahl?").TakeLast(2);
+		Assert.Equal(["Hallo, ich bin ein Rechner. Also fangen wir doch gleich an!", "Was ist die erste zahl?"], greeting);
 		session.ReadUntil(NotANumber);
 		session.Type("5");
 		session.ReadUntil("Die erste Zahl ist 12 und die zweite ist 5");
@@ -38,6 +40,8 @@ public class ToolTests {
 		session.ReadUntil("Das Ergebnis lautet 2.");
 		session.Type("q", "1", "12", "5", "minus");
 		session.ReadUntil("Das Ergebnis lautet 7.");
+		session.Type("q", "1", "100000", "100000", "mal");
+		session.ReadUntil("Das Ergebnis lautet 10000000000.");
 	}
 
 	[Fact]
@@ -56,6 +60,8 @@ public class ToolTests {
 		session.ReadUntil("Alle Zahlen zwischen den Zahlen sind: 3, 4, 5, 6, 7");
 		session.Type("q", "3", "7", "3");
 		session.ReadUntil("Die erste Zahl muss kleiner sein als die zweite Zahl!");
+		session.Type("q", "3", "2147483646", "2147483647");
+		session.ReadUntil("Alle Zahlen zwischen den Zahlen sind: 2147483646, 2147483647");
 	}
 
 	// Lays its own shortcut and a plain file in the Start Menu folder that stubs/start-menu.sh
