@@ -76,10 +76,12 @@ public class ToolTests {
 		var workingDirectory = Directory.CreateTempSubdirectory().FullName;
 		var name = "Test" + Guid.NewGuid().ToString("N");
 		var marker = Path.Combine(workingDirectory, "marker");
+		var shortcut = $"{programs}/{name}.lnk";
+		var plain = $"{programs}/{name}-plain.txt";
 		Directory.CreateDirectory(programs);
-		File.WriteAllText($"{programs}/{name}.lnk", $"#!/bin/sh\ntouch '{marker}'\n");
-		File.SetUnixFileMode($"{programs}/{name}.lnk", UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-		File.WriteAllText($"{programs}/{name}-plain.txt", "not a program");
+		File.WriteAllText(shortcut, $"#!/bin/sh\ntouch '{marker}'\n");
+		File.SetUnixFileMode(shortcut, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+		File.WriteAllText(plain, "not a program");
 		Directory.CreateSymbolicLink(Path.Combine(workingDirectory, windowsName), programs);
 		try {
 			using var session = new Session(workingDirectory);
@@ -89,8 +91,8 @@ public class ToolTests {
 			Assert.Contains($"FEHLER; {windowsName}/{name}-plain.txt konnte aufgrund eines unbekannten Fehlers nicht gestartet.", shown);
 			Assert.True(SpinWait.SpinUntil(() => File.Exists(marker), 10000), "the shortcut did not run");
 		} finally {
-			File.Delete($"{programs}/{name}.lnk");
-			File.Delete($"{programs}/{name}-plain.txt");
+			File.Delete(shortcut);
+			File.Delete(plain);
 			if (laid != null)
 				Directory.Delete(laid, true);
 			Directory.Delete(workingDirectory, true);
