@@ -261,12 +261,12 @@ namespace MultiConsole {
 					if (rechenZeichen == "teilen") {
 						isValid = true;
 						// Integer division drops the fraction toward zero (7 / 2 gives 3, -7 / 2
-						// gives -3); a second number of 0 throws DivideByZeroException.
-						Console.WriteLine("Das Ergebnis lautet " + (inputInt / input2Int).ToString() + ".");
+						// gives -3); a second number of 0 gets a message instead of a result.
+						Console.WriteLine(input2Int == 0 ? "Durch 0 kann man nicht teilen." : "Das Ergebnis lautet " + (inputInt / input2Int).ToString() + ".");
 					}
 					if (rechenZeichen == "/") {
 						isValid = true;
-						Console.WriteLine("Das Ergebnis lautet " + (inputInt / input2Int).ToString() + ".");
+						Console.WriteLine(input2Int == 0 ? "Durch 0 kann man nicht teilen." : "Das Ergebnis lautet " + (inputInt / input2Int).ToString() + ".");
 					}
 				}
 			}
@@ -285,9 +285,9 @@ namespace MultiConsole {
 			Console.WriteLine("Wie viel Minuten warst du weg?");
 			while (!_) {
 				t = Console.ReadLine();
-				// The discard-named bool holds the parse result of the current attempt; it is
-				// reset to false below so the second loop runs.
-				_ = int.TryParse(t, out time);
+				// The discard-named bool holds whether the current attempt is a number other than 0,
+				// as the speed divides by the time; it is reset to false below so the second loop runs.
+				_ = int.TryParse(t, out time) && time != 0;
 				if (!_) {
 					Console.WriteLine("Bitte eine Zahl eingeben.");
 				}

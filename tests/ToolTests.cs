@@ -42,6 +42,10 @@ public class ToolTests {
 		session.ReadUntil("Das Ergebnis lautet 7.");
 		session.Type("q", "1", "100000", "100000", "mal");
 		session.ReadUntil("Das Ergebnis lautet 10000000000.");
+		session.Type("q", "1", "7", "0", "/");
+		session.ReadUntil("Durch 0 kann man nicht teilen.");
+		session.Type("q");
+		session.ReadUntil(Menu);
 	}
 
 	[Fact]
