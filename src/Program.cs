@@ -17,14 +17,14 @@ namespace MultiConsole {
 
 					// Frage den User welches Programm er starten will.
 					Console.WriteLine("Welches Programm möchtest du ausführen? Bitte schreibe (alles kleingeschrieben) 'Calculator', 'kmCalculator', 'NumberFiller', 'OpenMe2OpenAll' oder 'Sortierer' um eins auszuwählen (1, 2, 3, 4, 5 kann auch benutzt werden).");
-					var brand = Console.ReadLine();
+					var choice = Console.ReadLine();
 
 					// Als nächstes prüfen wir was der User eingegeben hat und solange er keines angibt,
 					// ist die innere While-Schleife aktiv und fragt den User wiederholt.
 
 					#region Calculator
 
-					if (brand == "calculator" | brand == "1") {
+					if (choice == "calculator" | choice == "1") {
 						// Setting this ends the inner prompt loop after the tool returns; the
 						// outer while (true) then clears the screen and shows the menu again.
 						shouldWhileLoopEnd = true;
@@ -58,7 +58,7 @@ namespace MultiConsole {
 
 					#region kmCalculator    
 
-					if (brand == "kmcalculator" | brand == "2") {
+					if (choice == "kmcalculator" | choice == "2") {
 						shouldWhileLoopEnd = true;
 						Start();
 						Task.Run(() => {
@@ -85,7 +85,7 @@ namespace MultiConsole {
 
 					#region Numberfiller     
 
-					if (brand == "numberfiller" | brand == "3") {
+					if (choice == "numberfiller" | choice == "3") {
 						shouldWhileLoopEnd = true;
 						Start();
 						Task.Run(() => {
@@ -113,7 +113,7 @@ namespace MultiConsole {
 
 					#region OpenMe2OpenAll   
 
-					if (brand == "openme2openall" | brand == "4") {
+					if (choice == "openme2openall" | choice == "4") {
 						shouldWhileLoopEnd = true;
 						Start();
 						Task.Run(() => {
@@ -142,7 +142,7 @@ namespace MultiConsole {
 
 					#region Sortierer
 
-					if (brand == "sortierer" | brand == "5") {
+					if (choice == "sortierer" | choice == "5") {
 						shouldWhileLoopEnd = true;
 						Start();
 						Task.Run(() => {
