@@ -185,10 +185,10 @@ namespace MultiConsole {
 		#region Calculator
 		private static void Calculator() {
 			bool validInput1 = false;
-			string steckdose = string.Empty;
+			string input = string.Empty;
 			while (!validInput1) {
-				steckdose = Console.ReadLine();
-				bool isInt = int.TryParse(steckdose, out _);
+				input = Console.ReadLine();
+				bool isInt = int.TryParse(input, out _);
 				if (!isInt) {
 					Console.WriteLine("Bitte gebe eine richtige Zahl an!");
 				} else {
@@ -200,12 +200,12 @@ namespace MultiConsole {
 			Console.WriteLine("Ok, und die zweite Zahl?");
 
 			bool validInput2 = false;
-			string steckdose2 = string.Empty;
+			string input2 = string.Empty;
 			// On valid input the whole calculation runs inside this loop body, and validInput2 is
 			// already true, so it runs exactly once.
 			while (!validInput2) {
-				steckdose2 = Console.ReadLine();
-				bool isInt = int.TryParse(steckdose2, out _);
+				input2 = Console.ReadLine();
+				bool isInt = int.TryParse(input2, out _);
 				if (!isInt) {
 					Console.WriteLine("Bitte gebe eine richtige Zahl an!");
 					continue;
@@ -214,13 +214,13 @@ namespace MultiConsole {
 				}
 
 
-				// Both strings are known to parse by now: steckdose passed TryParse in the first
-				// loop, steckdose2 just above.
-				long inputInt = int.Parse(steckdose);
-				long input2Int = int.Parse(steckdose2);
+				// Both strings are known to parse by now: input passed TryParse in the first
+				// loop, input2 just above.
+				long inputInt = int.Parse(input);
+				long input2Int = int.Parse(input2);
 				bool isValid = false;
 
-				Console.WriteLine("Die erste Zahl ist " + steckdose + " und die zweite ist " + steckdose2);
+				Console.WriteLine("Die erste Zahl ist " + input + " und die zweite ist " + input2);
 
 				// Only the exact words or symbols listed are accepted, case-sensitively; anything
 				// else prints nothing and asks again.
