@@ -279,29 +279,29 @@ namespace MultiConsole {
 			double distance = 0;
 			int time = 0;
 			string t, d;
-			bool _ = false;
+			bool validInput = false;
 
 			// Frage wie lange man unterwegs war und speichere die Antwort.
 			Console.WriteLine("Wie viel Minuten warst du weg?");
-			while (!_) {
+			while (!validInput) {
 				t = Console.ReadLine();
-				// The discard-named bool holds whether the current attempt is a number other than 0,
+				// validInput holds whether the current attempt is a number other than 0,
 				// as the speed divides by the time; it is reset to false below so the second loop runs.
-				_ = int.TryParse(t, out time) && time != 0;
-				if (!_) {
+				validInput = int.TryParse(t, out time) && time != 0;
+				if (!validInput) {
 					Console.WriteLine("Bitte eine Zahl eingeben.");
 				}
 			}
 
 			// Als nächstes, frage wie viele km man gelaufen ist und speichere auch dies.
 			Console.WriteLine("Du warst " + time + " Minuten unterwegs. Wie viele Kilometer hast du zurückgelegt?");
-			_ = false;
-			while (!_) {
+			validInput = false;
+			while (!validInput) {
 				d = Console.ReadLine();
 				// double.TryParse uses the current culture, so on a German system the decimal
 				// separator is a comma, as in "5,5".
-				_ = double.TryParse(d, out distance);
-				if (!_) {
+				validInput = double.TryParse(d, out distance);
+				if (!validInput) {
 					Console.WriteLine("Bitte eine Zahl eingeben.");
 				}
 			}
