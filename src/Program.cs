@@ -411,15 +411,15 @@ namespace MultiConsole {
 		static void Sortierer() {
 			List<int> alleZahlen = new List<int>();
 			Console.WriteLine("Bitte gebe mindestens 2 Zahlen ein und ich werde sie sortieren. Wenn du keine neuen Zahlen eingeben willst, drücke \"Enter\" Taste.");
-			bool fertig = true;
+			bool weiterEinlesen = true;
 			// The loop ends on the first empty line; fewer than two numbers, even none, are still
 			// sorted and printed.
-			while (fertig) {
+			while (weiterEinlesen) {
 				int? eingelesen = einlesenUndValidieren();
 				if (eingelesen.HasValue) {
 					alleZahlen.Add(eingelesen.Value);
 				} else {
-					fertig = false;
+					weiterEinlesen = false;
 					sortiereUndAusgebe(alleZahlen);
 					// Cleared after printing; the list is local and not reused once this method
 					// returns.
