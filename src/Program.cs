@@ -309,14 +309,14 @@ namespace MultiConsole {
 			Console.WriteLine("Du hast " + distance + " Kilometer zurückgelegt, warst " + time + " Minuten lang unterwegs und hast eine durchschnittliche Geschwindigkeit von: ");
 
 			// Rechne die Sekunden und Meter um, damit man eine genauere antwort bekommt.
-			double gesSeconds = (time * 60);
-			double gesMeter = (distance) * 1000;
+			double gesSeconds = time * 60;
+			double gesMeter = distance * 1000;
 
 			// Gesamt ergibt, wie viele meter pro sekunde man zurück gelegt hat.
 			double gesamt = gesMeter / gesSeconds;
 
 			// Dann gebe aus wie schnell man ist
-			Console.WriteLine(((gesamt) * 3.6) + " km/h");
+			Console.WriteLine(gesamt * 3.6 + " km/h");
 			Console.ReadKey();
 		}
 		#endregion kmCalculator
@@ -365,8 +365,7 @@ namespace MultiConsole {
 				List<String> numbers = new List<string>();
 				// i is a long, so it cannot wrap when secondInput is int.MaxValue.
 				for (long i = firstInput; i <= secondInput; i++) {
-					string n = i.ToString();
-					numbers.Add(n);
+					numbers.Add(i.ToString());
 				}
 				string allInBetween = string.Join(", ", numbers);
 				Console.WriteLine("Alle Zahlen zwischen den Zahlen sind: " + allInBetween);
@@ -379,10 +378,8 @@ namespace MultiConsole {
 		private static void OpenMe2OpenAll() {
 			string path = @"C:\ProgramData\Microsoft\Windows\Start Menu\Programs";
 
-			string[] fileEntries = new string[500];
-			// The 500-slot array is replaced outright; GetFiles lists only the top level of the
-			// folder, not subfolders.
-			fileEntries = Directory.GetFiles(path);
+			// GetFiles lists only the top level of the folder, not subfolders.
+			string[] fileEntries = Directory.GetFiles(path);
 
 			foreach (string fileName in fileEntries) {
 				try {
@@ -423,7 +420,7 @@ namespace MultiConsole {
 					sortiereUndAusgebe(alleZahlen);
 					// Cleared after printing; the list is local and not reused once this method
 					// returns.
-					alleZahlen.Clear(); ;
+					alleZahlen.Clear();
 				}
 			}
 
